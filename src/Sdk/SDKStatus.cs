@@ -1,0 +1,6 @@
+namespace Sdk {
+    public enum SDKStatus {
+        SUCCESS,
+        CANCELED
+    }
+}
