@@ -106,7 +106,7 @@ public class Bot : MonoBehaviour
                     transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * turnSpeed);
                     // Damage is Time.deltaTime per frame, so a target with the default hp of 12
                     // dies after about 12 seconds of continuous fire.
-                    shootTarget.DamageBot(Time.deltaTime);
+                    shootTarget.DamageBot(Time.deltaTime, this);
                 }
                 else if (targetPoint == null)
                 {

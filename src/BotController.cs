@@ -76,6 +76,7 @@ public class BotController : MonoBehaviour
         penaltyPanel.ShowPenalty("Hostage");
         // The penalty is passed as a negative amount, so it lowers the session total.
         PoliceSniper.GameManager.instance.EarnMoney(-penaltyForHostage);
+        MissionController.instance.OnHostageDown();
     }
 
     private void SomeSwatDie(Bot bot)

@@ -80,6 +80,17 @@ public class BotGenerator : MonoBehaviour
     // Update is called once per frame
     private void Update()
     {
+        // Every swatSpawnTime seconds, with swatSpawnChance in 100, one more swat comes, up to swatMax.
+        swatSpawnTimer -= Time.deltaTime;
+        if (swatSpawnTimer <= 0)
+        {
+            swatSpawnTimer = swatSpawnTime;
+            if (swatCounter < swatMax && Random.Range(0, 100) < swatSpawnChance)
+            {
+                SpawnSwat();
+                swatCounter++;
+            }
+        }
     }
 
     /// <summary>

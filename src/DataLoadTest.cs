@@ -24,10 +24,12 @@ public class DataLoadTest : MonoBehaviour {
 	void OnEnable() {
 		loadingPanel.SetActive (true);
 		AdsDataLoader.AddOnLoadListener (OnAdsLoad);
+		SheetsReader.AddOnLoadListener (OnLoad);
 	}
 	void OnDisable() {
 		// Unsubscribed here so a disabled object gets no further callbacks.
 		AdsDataLoader.RemoveOnLoadListener (OnAdsLoad);
+		SheetsReader.RemoveOnLoadListener (OnLoad);
 	}
 	void OnAdsLoad(bool ok) {
 		charText.text += ok ? "Загружены данные по Crosspromo и Youtube\n" : "Не загружены данные по Crosspromo и Youtube\n";

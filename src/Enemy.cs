@@ -20,7 +20,13 @@ public class Enemy : Bot
 
     private void Update()
     {
-     
+        // A staying bot shoots the first opponent it should target: swat ask isSwatShouldTargetThisBot,
+        // the others isEnemyShouldTargetThisBot.
+        if (dt == State.stay)
+        {
+            Bot target = BotController.instance.GetBots(this).Find(b => type == BotGenerator.BotType.swat ? b.isSwatShouldTargetThisBot() : b.isEnemyShouldTargetThisBot());
+            if (target != null) Shoot(target);
+        }
 
         // The whole bot state machine is driven from this per-frame call.
         StateBehaviour();

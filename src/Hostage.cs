@@ -25,6 +25,9 @@ public class Hostage : Bot {
     }
 
     private void StateBehaviour() {
+        if (myState == State.walk || myState == State.stay) {
+            CheckForRun();
+        }
     }
 
     public void SetState(State state) {
@@ -50,8 +53,7 @@ public class Hostage : Bot {
             case State.stay:
                 break;
             case State.dead:
-                animator.SetTrigger("Die");
-                DieEvent();
+                // base.Die has already fired the Die trigger and DieEvent through Bot.SetState.
                 break;
             case State.run:
                 if (MissionController.instance.isTutorial() && !Tutorial.instance.isTutorialAlreadyShowed(2)) {
@@ -87,8 +89,8 @@ public class Hostage : Bot {
     }
 
     public override void Die() {
+        // base.Die fires the Die trigger and DieEvent once; this only records the hostage's own state.
         base.Die();
-        // The guard keeps the Die trigger and DieEvent from firing twice.
         if (myState != State.dead) {
             SetState(State.dead);
         }

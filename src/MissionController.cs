@@ -106,6 +106,7 @@ public class MissionController : MonoBehaviour {
         botGenerator.SpawnBotsInBuilding(terroristCount - terroristAdds, BotGenerator.BotType.terrorist,BotGenerator.SpawnType.startSpawn); //Терроористы, которые видны игроку на началу
         botGenerator.SpawnBotsInBuilding(terroristAdds, BotGenerator.BotType.terrorist, BotGenerator.SpawnType.addSpawn);
         botGenerator.SpawnBotsInBuilding(swatCount, BotGenerator.BotType.swat, BotGenerator.SpawnType.addSpawn);
+        botGenerator.SpawnBotsInBuilding(hostagesCount, BotGenerator.BotType.hostages, BotGenerator.SpawnType.startSpawn);
 			
 		if (isTutorial() == false) {
 			botGenerator.SetSwatMax (swatCountPerDifficult [(int)curMissionDifficult]);

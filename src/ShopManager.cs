@@ -259,8 +259,9 @@ public class ShopManager : MonoBehaviour
 
         public int GetPrice()
         {
-            // With 10 prices, levels 0 to 8 show their price and level 9 and above show 0.
-            if (curLvl + 1 < upgradePrices.Length)
+            // Shows what UpgradeLevelUp charges: with 10 prices, levels 0 to 9 show their price and
+            // level 10 and above show 0.
+            if (curLvl < upgradePrices.Length)
             {
                 return upgradePrices[curLvl];
             }

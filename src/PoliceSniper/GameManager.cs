@@ -36,6 +36,16 @@ namespace PoliceSniper
             RefreshMoneyTexts();
         }
 
+        void Start()
+        {
+            // The flag that OpenShop stores makes the menu open on the shop, once.
+            if (PlayerPrefs.GetInt("OpenShop", 0) == 1)
+            {
+                PlayerPrefs.SetInt("OpenShop", 0);
+                SetGameState(GameState.Shop);
+            }
+        }
+
         public void AddMoney(int amount)
         {
             money += amount;
