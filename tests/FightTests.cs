@@ -51,6 +51,7 @@ public class FightTests
         shooters[1].Shoot(hostage);
         Do("wait 6");
         Assert.True(hostage.isAlive());
+        Assert.True(Tutorial.instance.isTutorialAlreadyShowed(2) && All<Hostage>().Any(h => h.isEnemyShouldTargetThisBot()));
         Do("wait 7");
         Assert.False(hostage.isAlive());
         Assert.Equal("Hostage died\nPenalty: 50G", Text("PenaltyText"));
