@@ -16,6 +16,7 @@ public class FightTests
         var swat = first.shootTarget;
         Assert.True(swat.type == Type.swat && swat.shootTarget == first);
         Assert.True(swat.GetComponent<ParticleSystem>().isPlaying);
+        Assert.Equal(0, swat.GetComponent<Animator>().GetFloat("speed"));
         for (var i = 0; i < 200 && first.isAlive(); i++) Do("wait 0.1");
         Assert.False(first.isAlive());
         Assert.Equal("Die", first.GetComponent<Animator>().trigger);
