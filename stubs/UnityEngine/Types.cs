@@ -22,10 +22,7 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
     }
 
-    public struct Vector2
-    {
-        public float x, y;
-    }
+    public struct Vector2 { }
 
     public struct Quaternion
     {
