@@ -22,7 +22,7 @@ public static class ArrayExtensions
             {
                 var x = array.RandomItem();
 
-                while (result.Contains(x)) x = array.RandomItem();
+                while (System.Array.IndexOf(result, x, 0, i) >= 0) x = array.RandomItem();
                 result[i] = x;
             }
             else
@@ -43,7 +43,7 @@ public static class ArrayExtensions
                 var x = array.RandomItem();
 
                 if (!canRepeat)
-                    while (result.Contains(x))
+                    while (System.Array.IndexOf(result, x, 0, i) >= 0)
                         x = array.RandomItem();
                 result[i] = x;
             }

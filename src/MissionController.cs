@@ -72,7 +72,7 @@ public class MissionController : MonoBehaviour {
         LoadPrefs();
         botGenerator = FindObjectOfType<BotGenerator>();
         SpawnMission();
-		AnalyticsWizard.Instance.StartLevel(1, PlayerPrefs.GetInt("SelectedDifficult", 1) + 1);
+		AnalyticsWizard.Instance.StartLevel(1, PlayerPrefs.GetInt("SelectedDifficult", 0) + 1);
     }
 
     private void LoadPrefs()
@@ -150,7 +150,8 @@ public class MissionController : MonoBehaviour {
 		terroristsKilled++;
 		terroristAliveText.text = (terroristsKilled).ToString() + "/" + terroristCount.ToString() + "\nTerrorist's";
 
-        if ((terroristCount - terroristsKilled) == 0) {
+        // A loss countdown already running is not turned into a win.
+        if ((terroristCount - terroristsKilled) == 0 && timerWinLose <= 0) {
 			timerWinLose = timeWinLose;
 			isWin = true;
 		}

@@ -27,8 +27,9 @@ public class RestoreMeshBaker : MonoBehaviour {
 		yield return new WaitForSecondsRealtime(0.1f);
 		List<GameObject> temp = mbd [numparent].GetComponentInParent<MB3_TextureBaker> ().objsToMesh;
 		// separator must be above zero. Example: 25 objects with separator 4 give slices of 6, at
-		// 0, 6, 12 and 18, then a final slice holding object 24 alone.
-		int col = temp.Count / separator;
+		// 0, 6, 12 and 18, then a final slice holding object 24 alone. Fewer objects than
+		// separator give slices of one.
+		int col = Mathf.Max(1, temp.Count / separator);
 		int razn = temp.Count - (col*separator);
 		int lastcount = col + part;
 		if (lastcount > temp.Count) {

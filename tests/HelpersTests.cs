@@ -28,11 +28,9 @@ public class HelpersTests
     public void RulesOfTheHelpers()
     {
         var array = Enumerable.Range(0, 5).ToArray();
-        for (var i = 0; i < 20; i++)
-        {
-            Assert.Equal(4, array.RandomArray(4).Distinct().Count());
-            Assert.Equal(4, array.RandomArray(4, false).Distinct().Count());
-        }
+        var picks = Enumerable.Range(0, 20).Select(_ => (array.RandomArray(4), array.RandomArray(4, false))).ToList();
+        Assert.All(picks, p => Assert.Equal((4, 4), (p.Item1.Distinct().Count(), p.Item2.Distinct().Count())));
+        Assert.True(picks.Any(p => p.Item1.Contains(0)) && picks.Any(p => p.Item2.Contains(0)));
 
         var list = new List<string> { "a", null, null, "b", null };
         Assert.Equal(3, list.CheckEmptyItems());

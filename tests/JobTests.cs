@@ -61,10 +61,11 @@ public class JobTests
         Do("wait 3.1");
         Assert.False(Shown("PenaltyText"));
         swats[1].Die();
+        foreach (var terrorist in Bots(Type.terrorist)) terrorist.Die();
         Do("wait 3.1");
-        Assert.True(Shown("Lose"));
+        Assert.True(Shown("Lose") && !Shown("Win"));
         Assert.Equal(0, Time.timeScale);
-        Assert.Equal(600, PlayerPrefs.GetInt("money"));
+        Assert.Equal(800, PlayerPrefs.GetInt("money"));
     }
 
     [Fact]
@@ -185,7 +186,9 @@ public class JobTests
         Assert.False(Shown("Buy"));
         Do("tap Shop NextItem");
         Assert.Equal("Classic", Text("ItemName"));
-        Do("tap Shop NextItem", "tap Shop NextItem", "tap Shop UpgradeLevelUp 0", "tap Shop UpgradeLevelUp 0", "tap Shop BuyItem");
+        Do("tap Shop NextItem", "tap Shop NextItem", "tap Shop UpgradeLevelUp 0", "tap Shop UpgradeLevelUp 0");
+        Assert.Equal("300", Text("DamagePrice"));
+        Do("tap Shop BuyItem");
         Assert.True(Shown("NoMoney"));
         Assert.Equal("200", Text("ShopMoney"));
         Assert.Equal(0, PlayerPrefs.GetInt("ItemBuyed2"));
@@ -211,9 +214,10 @@ public class JobTests
         Assert.True(Shown("Loading") && Time.timeScale == 1);
         Do("wait 0.1");
         var mission = MissionController.instance;
+        Time.timeScale = 0;
         Do("tap LoadingManager ReloadScene", "wait 0.1");
-        Assert.True(Scene == "Game" && mission == null && MissionController.instance != null);
-        Do("tap Swaper NextScene", "wait 0.1");
+        Assert.True(Scene == "Game" && mission == null && MissionController.instance != null && Time.timeScale == 1);
+        Do("tap Swaper NextScene", "wait 0.2");
         Assert.True(Shown("DataLoad") && Shown("MainMenu"));
         Assert.Equal("Menu", Scene);
         Do("tap Swaper NextScene", "wait 0.1");
@@ -269,6 +273,12 @@ public class JobTests
         Assert.True(Shown("BakeLoading"));
         Do("wait 0.1");
         Assert.Equal("Part4", baker.baked[4].name);
+        Assert.False(Shown("BakeLoading"));
+
+        Load(2);
+        Object.FindObjectOfType<RestoreMeshBaker>().separator = 8;
+        Do("tap Baker Bake", "wait 0.5");
+        Assert.Equal(5, Object.FindObjectOfType<MB3_MultiMeshBaker>().baked.Length);
         Assert.False(Shown("BakeLoading"));
 
         Load(1);

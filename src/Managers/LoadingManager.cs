@@ -44,7 +44,8 @@ namespace Managers
 
 		public void ReloadScene()
 		{
-			// Reloads the current scene by its build index.
+			// Reloads the current scene by its build index, with the time scale reset as above.
+			Time.timeScale = 1;
 			SceneManager.LoadSceneAsync (SceneManager.GetActiveScene ().buildIndex, LoadSceneMode.Single);
 			if (loadingPanel != null)
 			{

@@ -152,9 +152,9 @@ namespace PoliceSniper
 
             Time.timeScale = 0f;
             SetGameState(GameState.Lose);
-            // The analytics level is the difficulty plus 1. With no stored difficulty the default
-            // of 1 reports 2.
-            AnalyticsWizard.Instance.LoseLevel(PlayerPrefs.GetInt("SelectedDifficult", 1) + 1);
+            // The analytics level is the difficulty plus 1. With no stored difficulty the mission is
+            // the tutorial, which reports 1.
+            AnalyticsWizard.Instance.LoseLevel(PlayerPrefs.GetInt("SelectedDifficult", 0) + 1);
         }
 
         public void OpenShop()
@@ -219,7 +219,7 @@ namespace PoliceSniper
 
             Time.timeScale = 0f;
             SetGameState(GameState.Win);
-            AnalyticsWizard.Instance.WinLevel(PlayerPrefs.GetInt("SelectedDifficult", 1) + 1);
+            AnalyticsWizard.Instance.WinLevel(PlayerPrefs.GetInt("SelectedDifficult", 0) + 1);
         }
 
         public void SmartBulletScreen()

@@ -232,7 +232,7 @@ namespace UnityEngine
                 if (b && b.gameObject.activeInHierarchy) Send(b, "Update");
             foreach (var r in routines.ToList())
                 if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-                else if (!r.stopped && (r.realtime ? realtime : Time.time) >= r.at) Step(r);
+                else if (!r.stopped && (r.realtime ? realtime : Time.time) >= r.at && !(r.body.Current is AsyncOperation { isDone: false })) Step(r);
             foreach (var d in destroys.Where(d => d.at <= Time.time).ToList())
             {
                 destroys.Remove(d);

@@ -22,17 +22,23 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static readonly List<int> loaded = new List<int>();
-        static readonly Queue<(int index, LoadSceneMode mode)> pending = new Queue<(int, LoadSceneMode)>();
+        static readonly Queue<(int index, LoadSceneMode mode, AsyncOperation op)> pending = new Queue<(int, LoadSceneMode, AsyncOperation)>();
         static int active;
 
         public static int sceneCountInBuildSettings => Host.Scenes.Count;
         public static Scene GetActiveScene() => new Scene { buildIndex = active };
         public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene { buildIndex = loaded.Contains(buildIndex) ? buildIndex : -1 };
-        public static void LoadScene(int sceneBuildIndex) => pending.Enqueue((sceneBuildIndex, LoadSceneMode.Single));
-        public static void LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => pending.Enqueue((sceneBuildIndex, mode));
+        public static void LoadScene(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
+
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
+        {
+            var op = new AsyncOperation();
+            pending.Enqueue((sceneBuildIndex, mode, op));
+            return op;
+        }
 
         /// <summary>Takes a scene's name or its path.</summary>
-        public static void LoadSceneAsync(string scene, LoadSceneMode mode) =>
+        public static AsyncOperation LoadSceneAsync(string scene, LoadSceneMode mode) =>
             LoadSceneAsync(Enumerable.Range(0, Host.Scenes.Count).First(i => Host.Scenes[i].name == scene || SceneUtility.GetScenePathByBuildIndex(i) == scene), mode);
 
         public static bool SetActiveScene(Scene scene)
@@ -42,12 +48,12 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
-        /// <summary>Single first destroys the loaded scenes' objects. A load asked for while a scene wakes is done at once.</summary>
+        /// <summary>Single first destroys the loaded scenes' objects. A load asked for while a scene wakes waits for the next frame.</summary>
         internal static void LoadPending()
         {
-            while (pending.Count > 0)
+            for (var count = pending.Count; count > 0; count--)
             {
-                var (index, mode) = pending.Dequeue();
+                var (index, mode, op) = pending.Dequeue();
                 if (mode == LoadSceneMode.Single)
                 {
                     foreach (var go in Host.all.Where(g => g.transform.parent is null && g.scene >= 0).ToList()) Host.DestroyNow(go);
@@ -62,6 +68,7 @@ namespace UnityEngine.SceneManagement
                 foreach (var go in Host.all.Where(g => g.scene == index && g.transform.parent is null).ToList())
                     if (go.activeInHierarchy) Host.Activate(go, true);
                 Host.building = active;
+                op.isDone = true;
             }
         }
     }

@@ -151,6 +151,16 @@ namespace UnityEngine
         public WaitForSecondsRealtime(float seconds) => this.seconds = seconds;
     }
 
+    public class AsyncOperation
+    {
+        public bool isDone { get; internal set; }
+    }
+
+    public static class Mathf
+    {
+        public static int Max(int a, int b) => Math.Max(a, b);
+    }
+
     public class SerializeField : Attribute { }
 
     public class HeaderAttribute : Attribute
