@@ -63,11 +63,11 @@ public class BotGenerator : MonoBehaviour
 
     private void DisableMesh(GameObject[] arr)
     {
-        foreach (var V in arr)
+        foreach (var marker in arr)
         {
-            if (V.GetComponent<MeshRenderer>() != null)
+            if (marker.GetComponent<MeshRenderer>() != null)
             {
-                V.GetComponent<MeshRenderer>().enabled = false;
+                marker.GetComponent<MeshRenderer>().enabled = false;
             }
         }
     }

@@ -41,12 +41,12 @@ public class CheatController : MonoBehaviour
     {
         // FindObjectsOfType returns an empty array rather than null and finds only active objects.
         // Each kill goes through Die, so rewards and mission counters update as usual.
-        Enemy[] enemy = FindObjectsOfType<Enemy>();
-        if (enemy != null)
+        Enemy[] enemies = FindObjectsOfType<Enemy>();
+        if (enemies != null)
         {
-            foreach (var V in enemy)
+            foreach (var enemy in enemies)
             {
-                V.Die();
+                enemy.Die();
             }
         }
     }

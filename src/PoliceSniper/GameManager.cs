@@ -245,11 +245,11 @@ namespace PoliceSniper
             // with the value from the last matching loop.
             state = _state;
 
-            foreach (var V in panels)
+            foreach (var panel in panels)
             {
-                foreach (var v in V.gameObjects)
+                foreach (var panelObject in panel.gameObjects)
                 {
-                    if (v != null) v.SetActive(V.state == state);
+                    if (panelObject != null) panelObject.SetActive(panel.state == state);
                 }
             }
 
