@@ -60,12 +60,12 @@ public class ShopManager : MonoBehaviour
         {
             if (i != 0)
             {
-                items[i].isBought = PlayerPrefs.GetInt("ItemBuyed" + i, 0) > 0 ? true : false;
+                items[i].isBought = PlayerPrefs.GetInt("ItemBuyed" + i, 0) > 0;
             }
             else
             {
                 // Item 0 defaults to bought, so the starting weapon is owned on a fresh save.
-                items[0].isBought = PlayerPrefs.GetInt("ItemBuyed" + 0, 1) > 0 ? true : false;
+                items[0].isBought = PlayerPrefs.GetInt("ItemBuyed" + 0, 1) > 0;
             }
             for (int upg = 0; upg < upgradesCount; upg++)
             {
