@@ -7,7 +7,7 @@ using static Play;
 using Object = UnityEngine.Object;
 using Type = BotGenerator.BotType;
 
-public class JobTests
+public class GameTests
 {
     [Fact]
     public void MissionStartsWithTheDifficultysBots()
